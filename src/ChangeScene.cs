@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ChangeScene : MonoBehaviour
+{
+    /// <summary>
+    /// Static counter of completed levels. Start resets it to 0 whenever an object with this script
+    /// loads, so it only accumulates in scenes without one.
+    /// </summary>
+    public static int a;
+    // Start is called before the first frame update
+    void Start()
+    {
+        a = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    public void changeScene()
+    {
+        a += 1;
+        Debug.Log(a);
+        // The first six calls load build index 8, and the seventh and later load the leaderboard.
+        if (a < 7)
+        {
+            SceneManager.LoadScene(8);
+        }
+        else
+        {
+            SceneManager.LoadScene("Leaderboard");
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+/// <summary>
+/// A pressure button pressed by either player or either box. Platforms and doors read colliding.
+/// </summary>
+public class TriggerScript : MonoBehaviour
+
+{
+    private SpriteRenderer s;
+
+    public bool colliding;
+
+    public Color col;
+
+    public GameObject soundController;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        s = GetComponent<SpriteRenderer>();
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Grey is reapplied every frame while released. Green is set only on a valid press.
+        if (colliding == false)
+        {
+            s.color = Color.gray;
+        }
+    }
+
+    public void OnCollisionEnter2D(Collision2D collision)
+    {
+        if (collision.gameObject.tag == "BluePlayer")
+        {
+            s.color = Color.green;
+            colliding = true;
+        }
+        else if (collision.gameObject.tag == "RedPlayer")
+        {
+            s.color = Color.green;
+            colliding = true;
+        }
+        else if (collision.gameObject.tag == "BlueBox" )
+        {
+            s.color = Color.green;
+            colliding = true;
+        }
+        else if (collision.gameObject.tag == "RedBox")
+        {
+            s.color = Color.green;
+            colliding = true;
+        }
+        else
+        {
+            // When any other object touches the button it is released, even if a player is still
+            // on it.
+            colliding = false;
+        }
+
+        if (colliding == true)
+        {
+            soundController.GetComponent<SFXPlaying>().PlayStepOnButton();
+        }
+    }
+
+    public void OnCollisionExit2D(Collision2D collision)
+    {
+        // Any exit releases the button, even if another valid object is still resting on it.
+        colliding = false;
+    }
+
+    public void end()
+    {
+        colliding = false;
+    }
+}
