@@ -160,7 +160,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Quaternion rotation;
-        internal Transform parent;
+        public Transform parent { get; private set; }
         internal readonly List<Transform> children = new List<Transform>();
 
         /// <summary>
