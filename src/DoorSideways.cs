@@ -40,9 +40,9 @@ public class DoorSideways : MonoBehaviour
                 this.transform.localScale = scale;
                 return;
             }
-            // The condition is >= startScale.x, so it keeps shrinking one step even at the start
-            // width, ending below it by up to doorSpeed.
-            if (this.transform.localScale.x >= startScale.x && !doorButton.GetComponent<TriggerScript>().colliding)
+            // It shrinks back while wider than the start width, so it may end up to one doorSpeed
+            // below it.
+            if (this.transform.localScale.x > startScale.x && !doorButton.GetComponent<TriggerScript>().colliding)
             {
                 Vector3 scale = this.transform.localScale;
                 Vector3 pos = this.transform.position;
@@ -75,7 +75,7 @@ public class DoorSideways : MonoBehaviour
                 this.transform.localScale = scale;
                 return;
             }
-            if (this.transform.localScale.x >= startScale.x && !doorButton.GetComponent<TriggerScript>().colliding)
+            if (this.transform.localScale.x > startScale.x && !doorButton.GetComponent<TriggerScript>().colliding)
             {
                 Vector3 scale = this.transform.localScale;
                 Vector3 pos = this.transform.position;

@@ -187,13 +187,13 @@ public class Movement2 : MonoBehaviour
 
     void Rewind()
     {
-        if (frame >= pointsInTime.Count)
-            frame = 0;
         // On each wrap back to the first frame the player returns to where buttonPressed captured
         // it, so every loop starts in the same place.
         if (frame == 0)
             gameObject.transform.position = position;
         frame++;
+        if (frame >= pointsInTime.Count)
+            frame = 0;
         
     }
 

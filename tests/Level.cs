@@ -74,13 +74,43 @@ class Level
         GameObject player = Solid(tag, 0, 0, 1, 1, tag);
         player.prefab = true;
         player.AddComponent<Rigidbody2D>();
-        Movement movement = player.AddComponent<Movement>();
+        GroundCheck(player, player.AddComponent<Movement>());
+        return player;
+    }
+
+    /// <summary>
+    /// Gives a Movement or Movement2 its ground check: a child at the player's feet, looking for
+    /// the ground layer.
+    /// </summary>
+    public static void GroundCheck(GameObject player, MonoBehaviour movement)
+    {
         GameObject check = Put("GroundCheck", 0, 0);
         check.transform.SetParent(player.transform, false);
         check.transform.localPosition = new Vector3(0, -0.5f, 0);
         World.SetField(movement, "m_GroundCheck", check.transform);
         World.SetField(movement, "m_WhatIsGround", (LayerMask)(1 << GroundLayer));
-        return player;
+    }
+
+    /// <summary>
+    /// A pressure button flush with the floor.
+    /// </summary>
+    public TriggerScript Button(string name, float x)
+    {
+        GameObject button = Solid(name, x, -0.1f, 1.5f, 0.2f);
+        button.AddComponent<SpriteRenderer>();
+        TriggerScript trigger = button.AddComponent<TriggerScript>();
+        trigger.soundController = sfx.gameObject;
+        return trigger;
+    }
+
+    /// <summary>
+    /// A moving 1 x 1 body standing on the floor.
+    /// </summary>
+    public static GameObject Body(string tag, float x)
+    {
+        GameObject body = Solid(tag, x, 0.5f, 1, 1, tag);
+        body.AddComponent<Rigidbody2D>();
+        return body;
     }
 
     /// <summary>
