@@ -88,31 +88,33 @@ namespace UnityEngine
                         now.Add((boxes[i].gameObject, boxes[j].gameObject));
                 }
             }
-            foreach ((GameObject a, GameObject b) in now)
-                Send(a, b, contacts.Contains((a, b)) ? "OnCollisionStay2D" : "OnCollisionEnter2D");
             foreach ((GameObject a, GameObject b) in contacts)
             {
                 if (!now.Contains((a, b)))
                     Send(a, b, "OnCollisionExit2D");
             }
+            foreach ((GameObject a, GameObject b) in now)
+                Send(a, b, contacts.Contains((a, b)) ? "OnCollisionStay2D" : "OnCollisionEnter2D");
             contacts.Clear();
             contacts.AddRange(now);
         }
 
         /// <summary>
-        /// Moves the body along one axis by its velocity. A collider it newly runs into stops it at
-        /// that collider's side and zeroes its velocity on that axis.
+        /// Moves the body along one axis by its velocity. A collider it runs into, or further into,
+        /// stops it at that collider's side and zeroes its velocity on that axis.
         /// </summary>
         static void Move(Rigidbody2D body, List<BoxCollider2D> boxes, bool xAxis)
         {
             Transform t = body.transform;
             bool solid = body.GetComponent<BoxCollider2D>() != null;
-            List<BoxCollider2D> clear = boxes.FindAll(b => solid && !Moving(b) && b.gameObject != body.gameObject && !Overlaps(t, b.transform));
+            List<BoxCollider2D> blockers = boxes.FindAll(b => solid && !Moving(b) && b.gameObject != body.gameObject);
+            List<float> before = blockers.ConvertAll(b => Overlaps(t, b.transform) ? Depth(t, b.transform, xAxis) : float.MinValue);
             float step = (xAxis ? body.velocity.x : body.velocity.y) * Time.fixedDeltaTime;
             t.position += xAxis ? new Vector3(step, 0, 0) : new Vector3(0, step, 0);
-            foreach (BoxCollider2D box in clear)
+            for (int i = 0; i < blockers.Count; i++)
             {
-                if (!Overlaps(t, box.transform))
+                BoxCollider2D box = blockers[i];
+                if (!Overlaps(t, box.transform) || Depth(t, box.transform, xAxis) <= before[i])
                     continue;
                 Vector3 p = t.position;
                 float reach = System.Math.Sign(step) * (Half(t, xAxis) + Half(box.transform, xAxis));
