@@ -15,7 +15,7 @@ public class BlueFinishMessage : MonoBehaviour
         
     }
     /// <summary>
-    /// Any object other than the blue player clears the flag on entry, and any exit clears it too.
+    /// Only the blue player sets the flag on entry and clears it on exit.
     /// </summary>
     public void OnCollisionEnter2D(Collision2D collision)
     {
@@ -24,14 +24,13 @@ public class BlueFinishMessage : MonoBehaviour
             finish = true;
 
         }
-        else
-        {
-            finish = false;
-        }
     }
     public void OnCollisionExit2D(Collision2D collision)
     {
-        finish = false;
+        if (collision.gameObject.tag == "BluePlayer")
+        {
+            finish = false;
+        }
     }
     public void end()
     {

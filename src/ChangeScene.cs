@@ -4,14 +4,13 @@ using UnityEngine.SceneManagement;
 public class ChangeScene : MonoBehaviour
 {
     /// <summary>
-    /// Static counter of completed levels. Start resets it to 0 whenever an object with this script
-    /// loads, so it only accumulates in scenes without one.
+    /// Static counter of completed levels, kept across scene loads.
     /// </summary>
     public static int a;
     // Start is called before the first frame update
     void Start()
     {
-        a = 0;
+        
     }
 
     // Update is called once per frame

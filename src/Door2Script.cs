@@ -10,6 +10,7 @@ public class Door2Script : MonoBehaviour
     Vector3 startScale;
     public bool directionUp;
     bool objectColliding = false;
+    int playersColliding = 0;
     public GameObject ground;
     [Range(0,5)]
     [SerializeField] float doorbox;
@@ -29,10 +30,8 @@ public class Door2Script : MonoBehaviour
             if (doorButton.GetComponent<TriggerScript>().colliding || doorButton2.GetComponent<TriggerScript>().colliding)
             {
                 // The upward door shrinks from the top: the centre moves up by half the loss, so
-                // the top edge stays fixed. It stops once the height is between 0 and 0.03.
-                // Because the check runs before the step, the height can go to zero or below if
-                // doorSpeed exceeds the remaining height.
-                if (!(this.transform.localScale.y < 0.03f && this.transform.localScale.y > 0))
+                // the top edge stays fixed. It stops once the height is below 0.03.
+                if (!(this.transform.localScale.y < 0.03f))
                 {
                     Vector3 scale = this.transform.localScale;
                     Vector3 pos = this.transform.position;
@@ -128,18 +127,24 @@ public class Door2Script : MonoBehaviour
         if (collision.gameObject.tag == "RedPlayer")
         {
             colliding = true;
+            playersColliding++;
         }
         if (collision.gameObject.tag == "BluePlayer")
         {
             colliding = true;
+            playersColliding++;
         }
     }
     /// <summary>
-    /// Any exit clears colliding, even while another player still touches the door.
+    /// colliding clears only once no player touches the door any more.
     /// </summary>
     public void OnCollisionExit2D(Collision2D collision)
     {
-        colliding = false;
+        if (collision.gameObject.tag == "RedPlayer" || collision.gameObject.tag == "BluePlayer")
+        {
+            playersColliding--;
+            colliding = playersColliding > 0;
+        }
     }
     public void backToStart()
     {

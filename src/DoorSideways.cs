@@ -40,15 +40,14 @@ public class DoorSideways : MonoBehaviour
                 this.transform.localScale = scale;
                 return;
             }
-            // It shrinks back while wider than the start width, so it may end up to one doorSpeed
-            // below it.
+            // It shrinks back while wider than the start width, stopping at it.
             if (this.transform.localScale.x > startScale.x && !doorButton.GetComponent<TriggerScript>().colliding)
             {
                 Vector3 scale = this.transform.localScale;
                 Vector3 pos = this.transform.position;
                 Vector3 objectScale = this.transform.localScale;
 
-                scale.x -= doorSpeed;
+                scale.x = Mathf.Max(scale.x - doorSpeed, startScale.x);
                 float bottomBefore = (pos.x + objectScale.x / 2);
                 float bottomAfter = (pos.x + scale.x / 2);
                 float distance = bottomBefore - bottomAfter;
@@ -81,7 +80,7 @@ public class DoorSideways : MonoBehaviour
                 Vector3 pos = this.transform.position;
                 Vector3 objectScale = this.transform.localScale;
 
-                scale.x -= doorSpeed;
+                scale.x = Mathf.Max(scale.x - doorSpeed, startScale.x);
                 float bottomBefore = (pos.x + objectScale.x / 2);
                 float bottomAfter = (pos.x + scale.x / 2);
                 float distance = bottomBefore - bottomAfter;

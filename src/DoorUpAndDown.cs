@@ -9,6 +9,7 @@ public class DoorUpAndDown : MonoBehaviour
     Vector3 startScale;
     public bool directionUp;
     bool objectColliding = false;
+    int playersColliding = 0;
     public GameObject ground;
     [Range(0, 5)]
     [SerializeField] float doorbox;
@@ -27,9 +28,8 @@ public class DoorUpAndDown : MonoBehaviour
             if (doorButton.GetComponent<TriggerScript>().colliding)
             {
                 // Shrinks from the top with the top edge fixed, stopping once the height falls
-                // between 0 and 0.03. A doorSpeed larger than the remaining height can push the
-                // height to zero or below, and then the check no longer stops it.
-                if (!(this.transform.localScale.y < 0.03f && this.transform.localScale.y > 0))
+                // below 0.03.
+                if (!(this.transform.localScale.y < 0.03f))
                 {
                     Vector3 scale = this.transform.localScale;
                     Vector3 pos = this.transform.position;
@@ -128,15 +128,21 @@ public class DoorUpAndDown : MonoBehaviour
         if (collision.gameObject.tag == "RedPlayer")
         {
             colliding = true;
+            playersColliding++;
         }
         if  (collision.gameObject.tag == "BluePlayer")
         {
             colliding = true;
+            playersColliding++;
         }
     }
     public void OnCollisionExit2D(Collision2D collision)
     {
-        colliding = false;
+        if (collision.gameObject.tag == "RedPlayer" || collision.gameObject.tag == "BluePlayer")
+        {
+            playersColliding--;
+            colliding = playersColliding > 0;
+        }
     }
     public void backToStart()
     {

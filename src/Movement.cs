@@ -166,18 +166,14 @@
                         OnLandEvent.Invoke();
                 }
             }
-            // During replay, the frame index wraps to 0 before the last sample so the loop never
-            // reads past the list. Frame 0 also snaps the player back to its start position.
+            // During replay, Rewind snaps the player back to its start position at frame 0 and
+            // advances frame, so this step plays the sample before it.
             if(isRewinding)
             {
                 Rewind();
-                if(frame >= pointsInTime.Count - 1)
-                {
-                    frame = 0;
-                }
                 // Throws if replay begins with an empty recording.
-                horizontalMove = pointsInTime[frame].horizontalMove;
-                jump = pointsInTime[frame].jump;
+                horizontalMove = pointsInTime[frame - 1].horizontalMove;
+                jump = pointsInTime[frame - 1].jump;
 
             }
             if(isRecording)

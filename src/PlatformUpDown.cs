@@ -11,6 +11,8 @@ public class PlatformUpDown : MonoBehaviour
 
     public bool colliding;
 
+    int playersColliding = 0;
+
     public float bottomBound;
     public float upperBound;
 
@@ -47,18 +49,24 @@ public class PlatformUpDown : MonoBehaviour
         if (collision.gameObject.tag == "RedPlayer")
         {
             colliding = true;
+            playersColliding++;
         }
 
         if (collision.gameObject.tag == "BluePlayer")
         {
             colliding = true;
+            playersColliding++;
 
         }
     }
 
     public void OnCollisionExit2D(Collision2D collision)
     {
-        colliding = false;
+        if (collision.gameObject.tag == "RedPlayer" || collision.gameObject.tag == "BluePlayer")
+        {
+            playersColliding--;
+            colliding = playersColliding > 0;
+        }
 
     }
 

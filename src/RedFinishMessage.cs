@@ -21,20 +21,18 @@ public class RedFinishMessage : MonoBehaviour
 
     public void OnCollisionEnter2D(Collision2D collision)
     {
-        // A collision with anything that isn't the red player also clears the flag.
         if(collision.gameObject.tag == "RedPlayer")
         {
             finish = true;
-        }
-        else
-        {
-            finish = false;
         }
     }
 
     public void OnCollisionExit2D(Collision2D collision)
     {
-        finish = false;
+        if (collision.gameObject.tag == "RedPlayer")
+        {
+            finish = false;
+        }
     }
 
     public void end()

@@ -43,15 +43,14 @@ public class RiseDoor : MonoBehaviour
             // Returning here keeps the shrink branch from undoing the growth in the same step.
             return;  
         }
-        // Shrinks back toward the start height once the button is released. It may end up to one
-        // doorSpeed below startScale.y, because the test is made before the step.
+        // Shrinks back toward the start height once the button is released, stopping at it.
         if ((this.transform.localScale.y) > startScale.y && !doorButton.GetComponent<TriggerScript>().colliding)
         {
             Vector3 scale = this.transform.localScale;
             Vector3 pos = this.transform.position;
             Vector3 objectScale = this.transform.localScale;
 
-            scale.y -= doorSpeed;
+            scale.y = Mathf.Max(scale.y - doorSpeed, startScale.y);
             float bottomBefore = (pos.y + objectScale.y / 2);
             float bottomAfter = (pos.y + scale.y / 2);
             float distance = bottomBefore - bottomAfter;

@@ -34,7 +34,9 @@ public class TriggerBlueScript : MonoBehaviour
 
     public void OnCollisionExit2D(Collision2D collision)
     {
-        // Any exit clears it, even from an object that never set it.
-        colliding = false;
+        if (collision.gameObject.tag == "BluePlayer")
+        {
+            colliding = false;
+        }
     }
 }

@@ -10,6 +10,8 @@ public class TriggerScript : MonoBehaviour
 
     public bool colliding;
 
+    int objectsColliding = 0;
+
     public Color col;
 
     public GameObject soundController;
@@ -55,10 +57,10 @@ public class TriggerScript : MonoBehaviour
         }
         else
         {
-            // When any other object touches the button it is released, even if a player is still
-            // on it.
-            colliding = false;
+            // Any other object leaves the button as it is.
+            return;
         }
+        objectsColliding++;
 
         if (colliding == true)
         {
@@ -68,8 +70,12 @@ public class TriggerScript : MonoBehaviour
 
     public void OnCollisionExit2D(Collision2D collision)
     {
-        // Any exit releases the button, even if another valid object is still resting on it.
-        colliding = false;
+        // The button is released once the last player or box resting on it leaves.
+        if (collision.gameObject.tag == "BluePlayer" || collision.gameObject.tag == "RedPlayer" || collision.gameObject.tag == "BlueBox" || collision.gameObject.tag == "RedBox")
+        {
+            objectsColliding--;
+            colliding = objectsColliding > 0;
+        }
     }
 
     public void end()

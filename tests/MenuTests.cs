@@ -44,18 +44,17 @@ public class MenuTests
     [Fact]
     public void NextLevelLoadsScene8SixTimesThenTheLeaderboard()
     {
-        World.Clear();
-        ChangeScene next = Level.Put("Next", 0, 0).AddComponent<ChangeScene>();
-        ChangeScene.a = 5;
-        Level.Run(1);
-        for (int i = 0; i < 6; i++)
+        ChangeScene.a = 0;
+        for (int i = 0; i < 7; i++)
         {
+            // Each call comes from a newly loaded scene that holds the script.
+            World.Clear();
+            ChangeScene next = Level.Put("Next", 0, 0).AddComponent<ChangeScene>();
+            Level.Run(1);
             SceneManager.loaded = null;
             next.changeScene();
-            Assert.Equal("8", SceneManager.loaded);
+            Assert.Equal(i < 6 ? "8" : "Leaderboard", SceneManager.loaded);
         }
-        next.changeScene();
-        Assert.Equal("Leaderboard", SceneManager.loaded);
 
         SceneManager.loaded = null;
         new GoToNewScene().changeScene();

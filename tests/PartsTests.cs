@@ -23,7 +23,12 @@ public class ButtonTests
         Assert.Equal(1, level.sfx.StepOnButton.plays);
         Assert.InRange(visible.transform.position.y, -0.06f, -0.04f);
 
+        GameObject player = Level.Body("BluePlayer", 0);
+        Level.Run(5);
         box.transform.position = new Vector3(-10, 0.5f, 0);
+        Level.Run(5);
+        Assert.True(button.colliding);
+        player.transform.position = new Vector3(10, 0.5f, 0);
         Level.Run(1);
         Assert.False(button.colliding);
         Assert.Equal(Color.gray, button.GetComponent<SpriteRenderer>().color);
@@ -80,12 +85,15 @@ public class DoorTests
         Assert.Equal(3, door.transform.position.y + door.transform.localScale.y / 2, 3);
 
         GameObject player = Level.Body("BluePlayer", 5);
+        GameObject red = Level.Body("RedPlayer", 5);
         box.transform.position = new Vector3(-10, 0.5f, 0);
+        Level.Run(10);
+        player.transform.position = new Vector3(10, 0.5f, 0);
         Level.Run(10);
         Assert.True(door.colliding);
         Assert.True(door.transform.localScale.y < 3);
 
-        player.transform.position = new Vector3(10, 0.5f, 0);
+        red.transform.position = new Vector3(-5, 0.5f, 0);
         Level.Run(20);
         Assert.Equal(3, door.transform.localScale.y, 3);
 
@@ -94,6 +102,11 @@ public class DoorTests
         door.backToStart();
         Assert.Equal(new Vector3(5, 1.5f, 0), door.transform.position);
         Assert.Equal(3, door.transform.localScale.y);
+
+        // A step that passes over the stop height still stops the door.
+        World.SetField(door, "doorSpeed", 0.4f);
+        Level.Run(20);
+        Assert.InRange(door.transform.localScale.y, -0.4f, 0.4f);
     }
 
     [Fact]

@@ -154,20 +154,29 @@ public class GoalTests
     }
 
     [Fact]
-    public void APadIgnoresTheOtherColourAndAnyExitClearsItsFlag()
+    public void APadIgnoresTheOtherColourAndOnlyItsPlayerLeavingClearsItsFlag()
     {
         var level = new Level();
-        GameObject red = Level.Body("RedPlayer", -4);
+        GameObject other = Level.Body("BluePlayer", 4);
         Level.Run(3);
-        Assert.False(level.finish.blueFinish.GetComponent<BlueFinishMessage>().finish);
-        Assert.False(level.finish.blueFinish.GetComponent<TriggerBlueScript>().colliding);
+        Assert.False(level.finish.redFinish.GetComponent<RedFinishMessage>().finish);
+        Assert.False(level.finish.redFinish.GetComponent<TriggerRedScript>().colliding);
 
-        GameObject blue = Level.Body("BluePlayer", -4);
+        other.transform.position = new Vector3(-10, 0.5f, 0);
+        GameObject red = Level.Body("RedPlayer", 4);
         Level.Run(3);
-        Assert.True(level.finish.blueFinish.GetComponent<TriggerBlueScript>().colliding);
-        red.transform.position = new Vector3(10, 0.5f, 0);
+        Assert.True(level.finish.redFinish.GetComponent<TriggerRedScript>().colliding);
+        other.transform.position = new Vector3(4, 0.5f, 0);
+        Level.Run(3);
+        Assert.True(level.finish.redFinish.GetComponent<RedFinishMessage>().finish);
+        other.transform.position = new Vector3(10, 0.5f, 0);
         Level.Run(1);
-        Assert.False(level.finish.blueFinish.GetComponent<BlueFinishMessage>().finish);
+        Assert.True(level.finish.redFinish.GetComponent<RedFinishMessage>().finish);
+        Assert.True(level.finish.redFinish.GetComponent<TriggerRedScript>().colliding);
+
+        red.transform.position = new Vector3(-10, 0.5f, 0);
+        Level.Run(1);
+        Assert.False(level.finish.redFinish.GetComponent<RedFinishMessage>().finish);
     }
 }
 

@@ -102,6 +102,11 @@ namespace UnityEngine
             return System.Math.Abs(f);
         }
 
+        public static float Max(float a, float b)
+        {
+            return System.Math.Max(a, b);
+        }
+
         public static float Round(float f)
         {
             return (float)System.Math.Round(f);
