@@ -39,8 +39,8 @@ public class Door2Script : MonoBehaviour
 
                     scale.y -= doorSpeed;
                     float bottomBefore = pos.y + objectScale.y / 2;
-                    float bottomAftet = pos.y + scale.y / 2;
-                    float distance = bottomBefore - bottomAftet;
+                    float bottomAfter = pos.y + scale.y / 2;
+                    float distance = bottomBefore - bottomAfter;
                     pos.y += distance;
                     this.transform.position = pos;
                     this.transform.localScale = scale;
@@ -96,8 +96,8 @@ public class Door2Script : MonoBehaviour
 
                     scale.y -= doorSpeed;
                     float bottomBefore = pos.y + objectScale.y / 2;
-                    float bottomAftet = pos.y + scale.y / 2;
-                    float distance = bottomBefore - bottomAftet;
+                    float bottomAfter = pos.y + scale.y / 2;
+                    float distance = bottomBefore - bottomAfter;
                     pos.y -= distance;
                     this.transform.localScale = scale;
                     this.transform.position = pos;

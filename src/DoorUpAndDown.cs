@@ -37,8 +37,8 @@ public class DoorUpAndDown : MonoBehaviour
 
                     scale.y -= doorSpeed;
                     float bottomBefore = pos.y + objectScale.y / 2;
-                    float bottomAftet = pos.y + scale.y / 2;
-                    float distance = bottomBefore - bottomAftet;
+                    float bottomAfter = pos.y + scale.y / 2;
+                    float distance = bottomBefore - bottomAfter;
                     pos.y += distance;
                     this.transform.position = pos;
                     this.transform.localScale = scale;
@@ -97,8 +97,8 @@ public class DoorUpAndDown : MonoBehaviour
 
                     scale.y -= doorSpeed;
                     float bottomBefore = pos.y + objectScale.y / 2;
-                    float bottomAftet = pos.y + scale.y / 2;
-                    float distance = bottomBefore - bottomAftet;
+                    float bottomAfter = pos.y + scale.y / 2;
+                    float distance = bottomBefore - bottomAfter;
                     pos.y -= distance;
                     this.transform.localScale = scale;
                     this.transform.position = pos;

@@ -35,8 +35,8 @@ public class RiseDoor : MonoBehaviour
             // moves the centre down 0.25.
             scale.y += doorSpeed;
             float bottomBefore = pos.y + objectScale.y / 2;
-            float bottomAftet = pos.y + scale.y / 2;
-            float distance = bottomBefore - bottomAftet;
+            float bottomAfter = pos.y + scale.y / 2;
+            float distance = bottomBefore - bottomAfter;
             pos.y -= distance;
             this.transform.position = pos;
             this.transform.localScale = scale;
