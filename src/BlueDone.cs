@@ -34,15 +34,15 @@ public class BlueDone : MonoBehaviour
             // Nudges the player 0.1 per contact step toward the finish centre. The 0.1 tolerance
             // below matches the step size, so the centring ends instead of oscillating.
             float dif = collision.gameObject.transform.position.x - this.gameObject.transform.position.x;
-           Vector3 scale = this.transform.position;
+           Vector3 pos = this.transform.position;
             if (dif < 0f)
             {
-                scale.x -= 0.1f;
-                this.transform.position = scale;
+                pos.x -= 0.1f;
+                this.transform.position = pos;
             } else
             {
-                scale.x += 0.1f;
-                this.transform.position = scale;
+                pos.x += 0.1f;
+                this.transform.position = pos;
             }
             if (Mathf.Abs(collision.gameObject.transform.position.x - this.gameObject.transform.position.x) <= 0.1)
             {

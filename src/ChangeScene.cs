@@ -6,7 +6,7 @@ public class ChangeScene : MonoBehaviour
     /// <summary>
     /// Static counter of completed levels, kept across scene loads.
     /// </summary>
-    public static int a;
+    public static int levelsCompleted;
     // Start is called before the first frame update
     void Start()
     {
@@ -20,10 +20,10 @@ public class ChangeScene : MonoBehaviour
     }
     public void changeScene()
     {
-        a += 1;
-        Debug.Log(a);
+        levelsCompleted += 1;
+        Debug.Log(levelsCompleted);
         // The first six calls load build index 8, and the seventh and later load the leaderboard.
-        if (a < 7)
+        if (levelsCompleted < 7)
         {
             SceneManager.LoadScene(8);
         }

@@ -39,20 +39,20 @@ public class RedDone : MonoBehaviour
         {
             // This holds the x offset to the goal. The player steps 0.1 toward it each contact
             // step, until within 0.1 it counts as centred and the pulling stops.
-            float tempY = collision.gameObject.transform.position.x - gameObject.transform.position.x;
+            float dif = collision.gameObject.transform.position.x - gameObject.transform.position.x;
 
-            Vector3 tempVect = transform.position;
+            Vector3 pos = transform.position;
 
-            if (tempY < 0)
+            if (dif < 0)
             {
-                tempVect.x -= 0.1f;
+                pos.x -= 0.1f;
             }
             else
             {
-                tempVect.x += 0.1f;
+                pos.x += 0.1f;
             }
 
-            transform.position = tempVect;
+            transform.position = pos;
 
             if(Mathf.Abs(collision.gameObject.transform.position.x - gameObject.transform.position.x) <= 0.1)
             {

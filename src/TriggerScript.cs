@@ -6,7 +6,7 @@ using UnityEngine;
 public class TriggerScript : MonoBehaviour
 
 {
-    private SpriteRenderer s;
+    private SpriteRenderer spriteRenderer;
 
     public bool colliding;
 
@@ -19,7 +19,7 @@ public class TriggerScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        s = GetComponent<SpriteRenderer>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
         
     }
 
@@ -29,7 +29,7 @@ public class TriggerScript : MonoBehaviour
         // Grey is reapplied every frame while released. Green is set only on a valid press.
         if (colliding == false)
         {
-            s.color = Color.gray;
+            spriteRenderer.color = Color.gray;
         }
     }
 
@@ -37,22 +37,22 @@ public class TriggerScript : MonoBehaviour
     {
         if (collision.gameObject.tag == "BluePlayer")
         {
-            s.color = Color.green;
+            spriteRenderer.color = Color.green;
             colliding = true;
         }
         else if (collision.gameObject.tag == "RedPlayer")
         {
-            s.color = Color.green;
+            spriteRenderer.color = Color.green;
             colliding = true;
         }
         else if (collision.gameObject.tag == "BlueBox" )
         {
-            s.color = Color.green;
+            spriteRenderer.color = Color.green;
             colliding = true;
         }
         else if (collision.gameObject.tag == "RedBox")
         {
-            s.color = Color.green;
+            spriteRenderer.color = Color.green;
             colliding = true;
         }
         else

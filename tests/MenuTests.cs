@@ -44,7 +44,7 @@ public class MenuTests
     [Fact]
     public void NextLevelLoadsScene8SixTimesThenTheLeaderboard()
     {
-        ChangeScene.a = 0;
+        ChangeScene.levelsCompleted = 0;
         for (int i = 0; i < 7; i++)
         {
             // Each call comes from a newly loaded scene that holds the script.
