@@ -31,7 +31,6 @@ public class DoorSideways : MonoBehaviour
             {
                 Vector3 scale = this.transform.localScale;
                 Vector3 pos = this.transform.position;
-                Vector3 objectScale = this.transform.localScale;
 
                 scale.x += doorSpeed;
                 float distance = doorSpeed / 2;
@@ -65,7 +64,6 @@ public class DoorSideways : MonoBehaviour
             {
                 Vector3 scale = this.transform.localScale;
                 Vector3 pos = this.transform.position;
-                Vector3 objectScale = this.transform.localScale;
 
                 scale.x += doorSpeed;
                 float distance = doorSpeed / 2;
